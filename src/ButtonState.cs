@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Unity serialises enums by value, so reordering members changes saved data.
+/// </summary>
+public enum ButtonState
+{
+	normal,
+	hover,
+	armed,
+	startup
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty screen script.
+/// </summary>
+public class GUIHowToScreen : MonoBehaviour {
+	
+}

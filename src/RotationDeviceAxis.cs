@@ -1,0 +1,9 @@
+/// <summary>
+/// Unity serialises enums by value, so reordering members changes saved data.
+/// </summary>
+public enum RotationDeviceAxis
+{
+	X,
+	Y,
+	Z
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+class Waypoint : MonoBehaviour {
+	
+	public float distanceToPrevious;
+	public float distanceToNext;
+}
