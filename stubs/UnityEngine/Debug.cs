@@ -1,0 +1,13 @@
+// Stand-in for the engine (UnityEngine): Debug, printing to the console.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message) => Console.Out.WriteLine(message);
+		public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + message);
+		public static void LogError(object message) => Console.Out.WriteLine("Error: " + message);
+		public static void LogException(Exception e) => LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+	}
+}
