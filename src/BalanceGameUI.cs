@@ -1,13 +1,6 @@
 using UnityEngine;
 using System;
 
-public enum RotationDeviceAxis
-{
-	X = 0,
-	Y = 1,
-	Z = 2
-}
-
 public class BalanceGameUI : MonoBehaviour
 {
 	public int gameIndex;
@@ -99,7 +92,7 @@ public class BalanceGameUI : MonoBehaviour
 	
 	private void LoadGraphics()
 	{
-		string truckName = ((int)LevelModel.Instance.truckType == (int)TruckType.threeWheeled) ? "3wheel" : "4wheel";
+		string truckName = ((int)LevelModel.Instance.truckType == (int)LevelModel.TruckTypes.WHEEL_3) ? "3wheel" : "4wheel";
 		// Appends to the field, so each call adds to the path built before; a second game start
 		// makes it longer again.
 		folderPath = folderPath + "Game " + gameIndex + "/" + truckName;
@@ -111,7 +104,7 @@ public class BalanceGameUI : MonoBehaviour
 			break;
 		case 2:
 			// Only game 2 has separate three-wheel and four-wheel art to switch between.
-			if ((int)LevelModel.Instance.truckType == (int)TruckType.threeWheeled)
+			if ((int)LevelModel.Instance.truckType == (int)LevelModel.TruckTypes.WHEEL_3)
 			{
 				background_4wheel.active = false;
 				rotationDevice_4wheel.active = false;

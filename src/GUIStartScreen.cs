@@ -18,6 +18,13 @@ public class GUIStartScreen : MonoBehaviour
         StartCoroutine("EnableButtons", 0.1f);
     }
 
+    System.Collections.IEnumerator EnableButtons(float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        foreach (UIButton button in panel.GetComponentsInChildren<UIButton>())
+            button.controlIsEnabled = true;
+    }
+
     public void TransitionOut()
     {
     }

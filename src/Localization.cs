@@ -113,10 +113,8 @@ public class Localization : MonoBehaviour
 					// The root must be <phrases>. Anything else loads nothing.
 					reader.ReadStartElement("phrases");
 					            
-					while(reader.Read())
+					while(reader.IsStartElement("phrase") || reader.ReadToFollowing("phrase"))
 					{                
-						reader.ReadToFollowing("phrase");
-						
 						string key = string.Empty;
 						if(reader.HasAttributes) 
 						{

@@ -90,7 +90,7 @@ public class MiniGameEndEffects : MonoBehaviour
 		this.currentPlayName = clip.name;
 		// Update and OnOutroAnimationDone use the node chosen here. They run only after this,
 		// because outroAnimationIsStarted is set only here.
-		if (LevelModel.Instance.truckType == TruckType.ThreeWheels)
+		if (LevelModel.Instance.truckType == LevelModel.TruckTypes.WHEEL_3)
 		{
 			this.truckAnimationNode = this.truckAnimationNode3;
 		}

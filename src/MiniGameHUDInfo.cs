@@ -76,7 +76,7 @@ public class MiniGameHUDInfo : MonoBehaviour
 		base.useGUILayout = false;
 		// Stays disabled until AnimateInCamera; Finished disables it again.
 		base.enabled = false;
-		string str = (LevelModel.Instance.truckType != TruckType.ThreeWheels) ? "4wheel" : "3wheel";
+		string str = (LevelModel.Instance.truckType != LevelModel.TruckTypes.WHEEL_3) ? "4wheel" : "3wheel";
 		string str2 = this.folderPath;
 		// Example: gameIndex 3 with a four-wheel truck gives "GUI/InGame/Game 3/4wheel".
 		this.folderPath = str2 + "Game " + this.gameIndex + "/" + str;
@@ -114,7 +114,7 @@ public class MiniGameHUDInfo : MonoBehaviour
 		// games use keys like "GAME5_ACTIVATE_HEADER".
 		if (this.gameIndex == 2)
 		{
-			if (LevelModel.Instance.truckType == TruckType.ThreeWheels)
+			if (LevelModel.Instance.truckType == LevelModel.TruckTypes.WHEEL_3)
 			{
 				this.headerText.Text = Localization.Instance.GetLocalizedPhrase("GAME" + this.gameIndex + "_ACTIVATE_HEADER");
 				this.bodyText.Text = Localization.Instance.GetLocalizedPhrase("GAME" + this.gameIndex + "_ACTIVATE_BODY");
@@ -160,7 +160,7 @@ public class MiniGameHUDInfo : MonoBehaviour
 		this.isIntro = false;
 		if (this.gameIndex == 2)
 		{
-			if (LevelModel.Instance.truckType == TruckType.ThreeWheels)
+			if (LevelModel.Instance.truckType == LevelModel.TruckTypes.WHEEL_3)
 			{
 				// Any value other than 1 shows the fail text.
 				if (this._gameSuccess == 1)
