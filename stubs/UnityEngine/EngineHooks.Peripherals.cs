@@ -10,6 +10,7 @@ namespace UnityEngine
 			Animation.Tick(dt);
 			AudioSource.Tick(dt);
 			Input.EndFrame();
+			WWW.WaitInFlight(Engine.FrameTime);
 		}
 
 		static partial void ResetState()

@@ -22,6 +22,7 @@ namespace UnityEngine
 	public class WWW : CustomYieldInstruction
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		static readonly List<Task> inFlight = new List<Task>();
 
 		volatile bool done;
 		byte[] body = new byte[0];
@@ -40,7 +41,15 @@ namespace UnityEngine
 					foreach (var h in headers)
 						if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value)) request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
 			}
-			Task.Run(() => Send(request));
+			lock (inFlight) inFlight.Add(Task.Run(() => Send(request)));
+		}
+
+		// The network runs on the wall clock: a frame with requests in flight lasts up to its real time.
+		internal static void WaitInFlight(float seconds)
+		{
+			Task[] tasks;
+			lock (inFlight) { inFlight.RemoveAll(t => t.IsCompleted); tasks = inFlight.ToArray(); }
+			if (tasks.Length > 0) Task.WaitAll(tasks, TimeSpan.FromSeconds(seconds));
 		}
 
 		async Task Send(HttpRequestMessage request)
