@@ -36,6 +36,12 @@ public class DropContainer :MonoBehaviour
 		}
 	}
 	
+	void OnTriggerEnter(Collider other)
+	{
+		if(other.gameObject.tag == "Player")
+			Trigger();
+	}
+	
 	public void DropCargo()
 	{
 		StartCoroutine(DroppingCargo());

@@ -56,6 +56,7 @@ public class Truck : MonoBehaviour
 		float dt = Time.deltaTime;
 		Vector3 velocity = rigidbody.velocity;
 		float speed = Vector3.Dot(velocity, transform.forward);
+		float speedBefore = Mathf.Abs(speed);
 		
 		if (throttle * speed < 0)
 		{
@@ -70,11 +71,11 @@ public class Truck : MonoBehaviour
 			speed += throttle * AccelerationMultiplyerReverse * dt;
 		}
 		
-		// Over the limit (a boost, or entering a slow zone) the truck brakes down to it.
+		// Over the limit (a boost, or entering a slow zone) the truck brakes down to it and never gains speed there.
 		float limit = isSpeedReduced ? topSpeedReduced : topSpeed;
 		if (Mathf.Abs(speed) > limit)
 		{
-			speed = Mathf.Sign(speed) * Mathf.Max(limit, Mathf.Abs(speed) - BreakMultiplyer * dt);
+			speed = Mathf.Sign(speed) * Mathf.Max(limit, Mathf.Min(Mathf.Abs(speed) - BreakMultiplyer * dt, speedBefore));
 		}
 		
 		float speedFactor = topSpeed > 0 ? Mathf.Clamp01(Mathf.Abs(speed) / topSpeed) : 0;
