@@ -39,7 +39,7 @@ static class Program
 
 	static IEnumerable<GameObject> Active() => Engine.AllObjects.Where(g => g.activeInHierarchy);
 
-	static void Run(string line)
+	internal static void Run(string line)
 	{
 		string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 		string Rest(int i) => string.Join(" ", w.Skip(i));
