@@ -15,36 +15,7 @@ using Xunit;
 /// </summary>
 public class RulesTests : GameTest
 {
-	static int scoreServerPort;
-
-	static int FreePort()
-	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return port;
-	}
-
 	static string Url(int port) => "http://127.0.0.1:" + port + "/";
-
-	// The high-score server stand-in, started once in this process on a free loopback port.
-	static string ScoreServer()
-	{
-		if (scoreServerPort == 0)
-		{
-			int port = FreePort();
-			MethodInfo main = Assembly.Load("ScoreServer").GetType("Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
-			new Thread(() => main.Invoke(null, new object[] { new[] { port.ToString() } })) { IsBackground = true }.Start();
-			for (int i = 0; i < 100; i++)
-			{
-				try { new TcpClient("127.0.0.1", port).Dispose(); break; }
-				catch (SocketException) { Thread.Sleep(50); }
-			}
-			scoreServerPort = port;
-		}
-		return Url(scoreServerPort);
-	}
 
 	static SpriteText Text(GameObject parent, string name)
 	{
