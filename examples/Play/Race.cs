@@ -288,7 +288,7 @@ public static partial class Scenes
 		MiniGameLeave leave = Add<MiniGameLeave>(plate);
 		leave.waypointsToSuccess = Nodes(gameBase, "Success", deg + 16, R, deg + 24, R);
 		// A fail leads back round before the plate: driving on into it again ends the game.
-		leave.waypointsToFail = Nodes(gameBase, "Fail", deg + 6, R + 8, deg - 10, R + 10, deg - 30, R + 6, deg - 24, R + 2, deg - 16, R);
+		leave.waypointsToFail = Nodes(gameBase, "Fail", deg + 6, R + 25, deg - 10, R + 25, deg - 30, R + 4, deg - 26, R, deg - 22, R);
 		MiniGameWallsHandler walls = Add<MiniGameWallsHandler>(plate);
 		Transform Wall(string name, float d)
 		{
