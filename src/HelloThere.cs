@@ -47,12 +47,13 @@ public class HelloThere : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// "Game" is the race of the chosen track: "Game_t1" or "Game_t2".
+	/// "Game" is the race of the chosen track: "Game_t1" or "Game_t2"; its figures start from zero.
 	/// </summary>
 	public void loadLevel(string name)
 	{
 		if (name == "Game")
 		{
+			LevelModel.Instance.ResetGame();
 			name = LevelModel.Instance.trackType == LevelModel.TrackTypes.TRACK_2 ? "Game_t2" : "Game_t1";
 		}
 		Application.LoadLevel(name);

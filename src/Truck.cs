@@ -32,7 +32,8 @@ public class Truck : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		if (!hasControl || rigidbody.isKinematic)
+		// Throttle and steer wait for GO (Countdown starts the race).
+		if (!hasControl || rigidbody.isKinematic || !LevelModel.Instance.raceStarted)
 		{
 			return;
 		}

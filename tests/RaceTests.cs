@@ -259,6 +259,11 @@ public class RaceTests : PlayTest, IDisposable
 		Assert.Equal((true, false), (Model.isSavingGhost, Model.hasCompletedGame));
 		Assert.Equal("Application", Application.loadedLevelName);
 		Assert.Equal("01 GUI Start", Panel);
+		// The next race's HUD starts from zero, not from the race left.
+		Do("panel 07 GUI Loading");
+		Assert.True(Until(() => Application.loadedLevelName == "Game_t2", 1));
+		Engine.Frame();
+		Assert.Equal(("00:00:00", "00:00:00", "0 EUR", "1/3"), (Text(Go("RaceHUD", "TotalTime")), Text(Go("RaceHUD", "BestLap")), Text(Go("RaceHUD", "CostOfCrash")), Text(Go("RaceHUD", "Laps"))));
 	}
 
 	[Fact]
@@ -371,10 +376,14 @@ public class RaceTests : PlayTest, IDisposable
 	{
 		Race("Game_t2", start: false);
 		Model.trackType = LevelModel.TrackTypes.TRACK_1;
-		Do("wait 3.1");
+		Vector3 at = Player.transform.position;
+		// Throttle and steer wait for the race to start.
+		Do("touch 1", "tilt 0 -0.25 0", "wait 3.1");
 		Assert.Equal("1", Text("Countdown"));
+		Assert.Equal((0f, at), (Speed, Player.transform.position));
 		Do("wait 2.1");
 		Assert.True(Model.raceStarted);
+		Assert.True(Speed > 0);
 		Assert.Equal(2, Model.SASCounter);
 		Assert.Null(Go("StartArea"));
 		Assert.False(Hit("/Minigame/1"));
