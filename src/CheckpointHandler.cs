@@ -34,11 +34,12 @@ public class CheckpointHandler : MonoBehaviour {
 	
 	public void triggerCheckpoint(int index)
 	{
-		// Only the checkpoint matching _checkpointIndex logs anything. Nothing advances the index
-		// here.
+		// Only the checkpoint matching _checkpointIndex logs anything; it then moves the index on
+		// to the next checkpoint, back to 1 after the last.
 		if (index == _checkpointIndex)
 		{
 			Debug.Log("REACHED CHECKPOINT " + index  + "/" + _checkpointsTotal);
+			_checkpointIndex = _checkpointIndex % _checkpointsTotal + 1;
 		}
 	}
 	

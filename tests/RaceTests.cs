@@ -350,8 +350,13 @@ public class RaceTests : PlayTest, IDisposable
 		Race();
 		Glide(0, 85, 2);
 		Assert.DoesNotContain("REACHED CHECKPOINT", log.ToString());
+		// Each lap reports 1, 2, 3 in order; checkpoint 3 reached before 2 reports nothing.
 		Glide(85, 115, 2);
-		Assert.Contains("REACHED CHECKPOINT 1/3", log.ToString());
+		Glide(290, 320, 2);
+		Glide(115, 360, 2);
+		Glide(0, 360, 2);
+		string[] reached = log.ToString().Split('\n').Where(l => l.StartsWith("REACHED CHECKPOINT")).Select(l => l.Trim()).ToArray();
+		Assert.Equal(new[] { "1/3", "2/3", "3/3", "1/3", "2/3", "3/3" }.Select(c => "REACHED CHECKPOINT " + c), reached);
 	}
 
 	[Fact]
