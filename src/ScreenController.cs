@@ -47,6 +47,22 @@ public class ScreenController : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
+		// A touch, a mouse move or the saver itself starts the idle time again.
+		if (Input.touchCount > 0 || Input.mousePosition != lastMouse || screenSaver.gameObject.activeInHierarchy)
+		{
+			timeSinceInteraction = 0;
+			lastMouse = Input.mousePosition;
+		}
+		else
+		{
+			timeSinceInteraction += Time.deltaTime;
+		}
+
+		if (timeSinceInteraction > timeToShowScreensaver)
+		{
+			screenSaver.lastScreen = manager.CurrentPanel.name;
+			manager.BringIn("11 GUI ScreenSaver");
+		}
 	}
 }
 

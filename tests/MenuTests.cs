@@ -336,8 +336,13 @@ public class MenuTests : PlayTest
 	public void ScreenSaver_GoesBackToTheLastScreen()
 	{
 		OpenMenus(m => m.hasStartedApplication = true);
-		Do("panel 11 GUI ScreenSaver", "tap BackToLastScreen");
-		Assert.Equal("01 GUI Start", Shown);
+		// A touch keeps the saver away; a minute idle brings it in over the screen shown.
+		Do("panel 04 GUI Features", "wait 50", "touch 1", "touch 0", "wait 50");
+		Assert.Equal("04 GUI Features", Shown);
+		Do("wait 11");
+		Assert.Equal("11 GUI ScreenSaver", Shown);
+		Do("wait 61", "tap BackToLastScreen");
+		Assert.Equal("04 GUI Features", Shown);
 	}
 
 	[Fact]

@@ -179,7 +179,7 @@ public static partial class Scenes
 		GameObject saver = Panel(gui, "11 GUI ScreenSaver", 11, "ScreenSaver");
 		GUIScreenSaver ss = Add<GUIScreenSaver>(saver);
 		ss.manager = ui;
-		ss.lastScreen = "01 GUI Start";
 		sc.screenSaver = ss;
+		sc.timeToShowScreensaver = 60;
 	}
 }

@@ -16,6 +16,8 @@ namespace UnityEngine
 		static Touch[] current = new Touch[0];
 
 		public static Vector3 acceleration { get; private set; }
+		// The host feeds no mouse: it stays where it is.
+		public static Vector3 mousePosition => Vector3.zero;
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
 
 		public static Touch[] touches => (Touch[])current.Clone();
