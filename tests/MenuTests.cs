@@ -290,33 +290,34 @@ public class MenuTests : PlayTest
 	[Fact]
 	public void EnterName_ValidatesPostsShowsThePlayersRowOrTheFailedAlert()
 	{
-		DataStorage.Instance.serverRoot = ScoreServer();
 		OpenMenus(m => { m.hasCompletedGame = true; m.totalTime = 61.5f; m.bestLapTime = 20.25f; });
 		Do("panel 08 GUI EnterName", "type txtName Menu Tester", "type txtEmail menu.tester@example", "wait 0.1", "tap Submit");
 		Assert.Null(EtceteraAndroid.shownProgress);
 		Assert.False(LevelModel.Instance.postedScore);
 
+		// Posting to a closed port: the alert, the button back; OK returns to the score screen, which
+		// no longer offers to post.
+		DataStorage.Instance.serverRoot = ClosedServer();
 		Do("type txtEmail menu.tester@example.com", "wait 0.1", "tap Submit");
 		GameObject submit = Find("08 GUI EnterName", "BtnSubmit");
 		Assert.Equal("Sending score...", EtceteraAndroid.shownProgress);
 		Assert.False(submit.activeSelf);
-		Until(() => Shown == "05 GUI Highscore");
-		Until(() => Rows.Any(r => r.EndsWith(" Menu Tester 01:01:50")));
-		Assert.Null(EtceteraAndroid.shownProgress);
-		Assert.Contains(Rows, r => r.EndsWith(" Menu Tester 01:01:50"));
-		Assert.Equal(("Menu Tester", "menu.tester@example.com"), (PlayerPrefs.GetString("Username"), PlayerPrefs.GetString("Useremail")));
-		Assert.Contains("event Android/EN/GUI/EnterName/HighScorePublish / HighScore / EN / Android", Hits);
-
-		// Posting again (the form kept the player) to a closed port: the alert, the button back; OK returns
-		// to the score screen, which no longer offers to post.
-		DataStorage.Instance.serverRoot = ClosedServer();
-		Do("panel 08 GUI EnterName", "wait 0.1", "tap Submit");
 		Until(() => EtceteraAndroid.shownAlert != null);
 		Assert.Equal(new[] { "Connection failed", "Your score could not be sent. Try again later.", "OK" }, EtceteraAndroid.shownAlert);
 		Assert.True(submit.activeSelf);
 		Do("alert OK", "wait 0.1");
 		Assert.Equal("09 GUI Score", Shown);
 		Assert.DoesNotContain(Engine.AllObjects, g => g.name == "BtnHighscore");
+
+		// Posting again (the form kept the player) to the server: the player's row.
+		DataStorage.Instance.serverRoot = ScoreServer();
+		Do("panel 08 GUI EnterName", "wait 0.1", "tap Submit");
+		Until(() => Shown == "05 GUI Highscore");
+		Until(() => Rows.Any(r => r.EndsWith(" Menu Tester 01:01:50")));
+		Assert.Null(EtceteraAndroid.shownProgress);
+		Assert.Contains(Rows, r => r.EndsWith(" Menu Tester 01:01:50"));
+		Assert.Equal(("Menu Tester", "menu.tester@example.com"), (PlayerPrefs.GetString("Username"), PlayerPrefs.GetString("Useremail")));
+		Assert.Contains("event Android/EN/GUI/EnterName/HighScorePublish / HighScore / EN / Android", Hits);
 	}
 
 	[Fact]

@@ -69,6 +69,16 @@ static class Program
 	// A button press: the UI library's buttons send their message to the object of a target script.
 	static void Tap(string method, string arg)
 	{
+		// A button of the scene set to that method is pressed, unless it is hidden or disabled.
+		UIButton button = Engine.AllObjects.SelectMany(g => g.GetComponents<UIButton>()).FirstOrDefault(b => b.methodToInvoke == method && b.scriptWithMethodToInvoke != null);
+		if (button != null)
+		{
+			if (!button.gameObject.activeInHierarchy || !button.controlIsEnabled)
+				Console.WriteLine("Button " + button.name + " is " + (button.gameObject.activeInHierarchy ? "disabled" : "hidden") + ": nothing happens");
+			else
+				button.scriptWithMethodToInvoke.gameObject.SendMessage(method);
+			return;
+		}
 		IEnumerable<MonoBehaviour> panels = Active().Where(g => g.GetComponent<UIPanel>() != null).SelectMany(p => p.GetComponentsInChildren<MonoBehaviour>());
 		foreach (MonoBehaviour mb in panels.Concat(Active().SelectMany(g => g.GetComponents<MonoBehaviour>())))
 		{
@@ -115,12 +125,14 @@ static class Program
 			Renderer r = g.GetComponent<Renderer>();
 			if (r != null && (!r.enabled || r.sharedMaterial.color.a < 0.01f))
 				continue;
+			UIButton button = g.GetComponent<UIButton>();
+			string mark = button != null && !button.controlIsEnabled ? " (disabled)" : "";
 			List<string> texts = g.GetComponents<SpriteText>().Select(t => t.Text).ToList();
 			GUIText gt = g.GetComponent<GUIText>();
 			if (gt != null)
 				texts.Add(gt.text);
 			foreach (string t in texts.Where(t => !string.IsNullOrEmpty(t)))
-				Console.WriteLine("  " + (g.transform.parent != null ? g.transform.parent.name + "/" : "") + g.name + ": " + t);
+				Console.WriteLine("  " + (g.transform.parent != null ? g.transform.parent.name + "/" : "") + g.name + ": " + t + mark);
 		}
 	}
 }

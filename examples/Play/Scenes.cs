@@ -42,6 +42,13 @@ public static partial class Scenes
 		return go;
 	}
 
+	// A button the script presses through, as a scene sets it.
+	static void Press(UIButton button, MonoBehaviour script, string method)
+	{
+		button.scriptWithMethodToInvoke = script;
+		button.methodToInvoke = method;
+	}
+
 	static UITextField Field(GameObject parent, string name) => Add<UITextField>(Obj(name, parent));
 
 	// A panel of a UIPanelManager; hidden until brought in.
@@ -119,12 +126,14 @@ public static partial class Scenes
 		cs.snailMailText = Text(contact, "Address", "");
 		cs.textBoxPlacement = Add<EZScreenPlacement>(Obj("TextBox", contact));
 		cs.callButton = Add<UIButton>(Obj("BtnCall", contact));
+		Press(cs.callButton, cs, "ButtonCall");
 		cs.listItemPrefab = Obj("ListItem", prefabs, typeof(UIListItem));
 		cs.dropDownList = Obj("DropDownList", prefabs);
 		Add<UIScrollList>(Obj("List", cs.dropDownList)).methodToInvoke = "ListItemSelected";
 		GameObject form = Obj("MailForm", contact);
 		GUIMail mail = Add<GUIMail>(form);
 		mail.submitButton = Add<UIButton>(Obj("BtnSend", form));
+		Press(mail.submitButton, mail, "SubmitMail");
 		mail.mailerName = Field(form, "mailerName");
 		mail.mail = Field(form, "mail");
 		mail.message = Field(form, "message");
@@ -161,6 +170,7 @@ public static partial class Scenes
 		en.txtName = Field(enter, "txtName");
 		en.txtEmail = Field(enter, "txtEmail");
 		en.submitButton = Add<UIBtnChangePanel>(Obj("BtnSubmit", enter));
+		Press(en.submitButton, en, "Submit");
 		en.loadingText = Text(enter, "Posting", "");
 
 		GameObject score = Panel(gui, "09 GUI Score", 9, "Score");
@@ -168,6 +178,7 @@ public static partial class Scenes
 		gs.parametersList = new[] { Row(score, "CrashCost", "Cost of crash"), Row(score, "BestLap", "Best lap"), Row(score, "TotalTime", "Total time") };
 		gs.submitHighscoreButton = Button(score, "BtnHighscore", "Submit score");
 		gs.submitFacebookButton = Button(score, "BtnFacebook", "Share");
+		Press(gs.submitFacebookButton.GetComponent<UIButton>(), gs, "SubmitFacebook");
 		sc.scoreScreen = score;
 
 		GameObject legal = Panel(gui, "10 GUI Legal", 10, "Legal");

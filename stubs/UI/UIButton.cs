@@ -4,4 +4,9 @@ using UnityEngine;
 public class UIButton : MonoBehaviour
 {
 	public bool controlIsEnabled = true;
+
+	public MonoBehaviour scriptWithMethodToInvoke;
+
+	// Called on scriptWithMethodToInvoke when the button is pressed.
+	public string methodToInvoke = string.Empty;
 }
