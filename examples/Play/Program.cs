@@ -13,6 +13,8 @@ static class Program
 	static void Main(string[] args)
 	{
 		string server = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("SCORE_SERVER") ?? "http://localhost:8080/";
+		// The build: the engine's platform name (WindowsWebPlayer for the web player build).
+		Application.platform = Enum.Parse<RuntimePlatform>(Environment.GetEnvironmentVariable("GAME_PLATFORM") ?? "Android");
 		Scenes.Register();
 		DataStorage.Instance.serverRoot = server;
 		Engine.LoadLevel("Splash");
