@@ -108,6 +108,11 @@ public class SmallPartsTests : GameTest
 		Assert.False(Click(50, 20));
 		Assert.True(show);
 		Assert.NotEqual(0, GUIUtility.hotControl);
+
+		// Closed by its caller, it opens again on the next mouse-down inside.
+		show = false;
+		Click(50, 20);
+		Assert.True(show);
 	}
 
 	[Fact]

@@ -116,11 +116,17 @@ namespace UnityEngine
 	public static class GUIUtility
 	{
 		static int lastId;
+		static Event lastEvent;
 		public static int hotControl;
 
-		public static int GetControlID(int hint, FocusType focus) => ++lastId;
+		// The controls are numbered afresh for each GUI event.
+		public static int GetControlID(int hint, FocusType focus)
+		{
+			if (Event.current != lastEvent) { lastEvent = Event.current; lastId = 0; }
+			return ++lastId;
+		}
 
-		internal static void Reset() { lastId = 0; hotControl = 0; }
+		internal static void Reset() { lastId = 0; lastEvent = null; hotControl = 0; }
 	}
 
 	public enum EventType { MouseDown = 0, MouseUp = 1, Layout = 8, Ignore = 11 }
