@@ -56,7 +56,7 @@ public class ContactParser
 					// The file must be a "contacts" root holding "contact" elements whose children
 					// appear in exactly the order read below; any other order throws.
 					reader.ReadStartElement("contacts");
-					while (reader.Read())
+					while (reader.IsStartElement("contact"))
 					{
 						reader.ReadStartElement("contact");
 

@@ -37,6 +37,10 @@ public class GuiTextLocalizer : MonoBehaviour
 			text.Text = Localization.Instance.GetLocalizedPhrase(phraseKey);
 			text.UpdateMesh();
 		}
+		else if(guiText != null)
+		{
+			OnGuiTextLocalized();
+		}
 		else
 		{
 			Debug.LogWarning("Found localizer on GameObject without SpriteText. GO: " + gameObject.name);

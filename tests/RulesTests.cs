@@ -262,6 +262,17 @@ public class RulesTests : GameTest
 		german.gameObject.SetActive(false);
 		german.gameObject.SetActive(true);
 		Assert.Equal("Germany", german.selectedDropdownText.Text);
+
+		// The contact file written without whitespace between its elements gives the same dealers.
+		string dir = Path.Combine(AppContext.BaseDirectory, "Resources", "Contact");
+		File.WriteAllText(Path.Combine(dir, "compact.xml"), System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(Path.Combine(dir, "contact.xml")), @">\s+<", "><"));
+		ContactParser parser = new ContactParser();
+		parser.ParseFile("contact");
+		string[] dealers = parser.ContactInfoList.Select(c => c.Market + " " + c.Email).ToArray();
+		parser.ParseFile("compact");
+		File.Delete(Path.Combine(dir, "compact.xml"));
+		Assert.Equal(10, dealers.Length);
+		Assert.Equal(dealers, parser.ContactInfoList.Select(c => c.Market + " " + c.Email));
 	}
 
 	GameObject ScoreScreen(out GUIScore score)
@@ -335,7 +346,16 @@ public class RulesTests : GameTest
 	[Fact]
 	public void Localization_FallsBackToTheKey()
 	{
-		Engine.Build(() => new GameObject("Localization").AddComponent<Localization>());
+		GUIText label = null;
+		Engine.Build(() =>
+		{
+			new GameObject("Localization").AddComponent<Localization>();
+			label = new GameObject("Label").AddComponent<GUIText>();
+			label.gameObject.AddComponent<GuiTextLocalizer>().phraseKey = "HIGHSCORE_LOADING";
+		});
+		Engine.Frame();
+		// A plain GUI text is localized from the start.
+		Assert.Equal("Loading high scores...", label.text);
 		Assert.Equal("Loading high scores...", Localization.Instance.GetLocalizedPhrase("HIGHSCORE_LOADING"));
 		Assert.Equal("NO_SUCH_PHRASE", Localization.Instance.GetLocalizedPhrase("NO_SUCH_PHRASE"));
 
