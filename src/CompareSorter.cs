@@ -13,10 +13,10 @@ public class CompareSorter : System.Collections.IComparer
 		int x_index = int.Parse(xt.name.Substring(2, xt.name.Length - 2));
 		int y_index = int.Parse(yt.name.Substring(2, yt.name.Length - 2));
 		
-		// Equal indices return 1 and never 0, so the order of duplicates is not defined.
+		// Equal indices return 0, so an item compared with itself or a duplicate sorts as equal.
 		if(x_index < y_index)
 			return -1;
 		
-		return 1;
+		return x_index == y_index ? 0 : 1;
     }
 }

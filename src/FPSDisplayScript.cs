@@ -9,7 +9,7 @@ public class FPSDisplayScript : MonoBehaviour
 
     void Start()
     {
-        timeA = Time.timeSinceLevelLoad;
+        timeA = Time.realtimeSinceStartup;
 		DontDestroyOnLoad(this);
     }
 
@@ -19,14 +19,14 @@ public class FPSDisplayScript : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (Time.timeSinceLevelLoad - timeA <= 1)
+        if (Time.realtimeSinceStartup - timeA <= 1)
         {
             fps++;
         }
         else
         {
             lastFPS = fps + 1;
-            timeA = Time.timeSinceLevelLoad;
+            timeA = Time.realtimeSinceStartup;
             fps = 0;
         }
     }

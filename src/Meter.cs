@@ -44,9 +44,9 @@ public class Meter : MonoBehaviour
         myName.transform.localPosition = new Vector3(myName.transform.localPosition.x, myName.transform.localPosition.y, newDepth);
         myValue.transform.localPosition = new Vector3(myValue.transform.localPosition.x, myValue.transform.localPosition.y, newDepth);
 
-        // Shadows stay 0.005 nearer the camera than their text at any depth, the same offset used
-        // in Start.
-        nameOutline.transform.localPosition = new Vector3(nameOutline.transform.localPosition.x, nameOutline.transform.localPosition.y, newDepth - 0.005f);
-        valueOutline.transform.localPosition = new Vector3(valueOutline.transform.localPosition.x, valueOutline.transform.localPosition.y, newDepth - 0.005f);
+        // Shadows are children of their text, so they keep the local offset used in Start and stay
+        // 0.005 nearer the camera than their text at any depth.
+        nameOutline.transform.localPosition = new Vector3(nameOutline.transform.localPosition.x, nameOutline.transform.localPosition.y, -0.005f);
+        valueOutline.transform.localPosition = new Vector3(valueOutline.transform.localPosition.x, valueOutline.transform.localPosition.y, -0.005f);
     }
 }

@@ -37,6 +37,8 @@ public class Popup
                 {
                     if (showList)
                     {}
+                    // Releasing hotControl lets the other controls have mouse events again.
+                    GUIUtility.hotControl = 0;
                     break;
                 }
             
@@ -77,7 +79,7 @@ public class Popup
 				{
 					bool buttonpressed = false;
 					
-					string newtext = "Row Number " + i;
+					string newtext = listContent[i];
 					
 					if(i == listEntry)
 					{
@@ -91,6 +93,12 @@ public class Popup
 					if(buttonpressed && (Application.platform != RuntimePlatform.IPhonePlayer))
 					{
 					   Debug.Log("Player mouse-clicked on row " + i);
+					}
+					
+					if(buttonpressed)
+					{
+						listEntry = i;
+						done = true;
 					}
 				
 				}

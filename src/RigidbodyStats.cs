@@ -35,9 +35,9 @@ public class RigidbodyStats : MonoBehaviour
 		
 		currentSpeed = rigidbody.velocity.magnitude;
 		
-		// Speed change times deltaTime times 10. For example, 10 to 10.5 over a 0.02 s frame gives
-		// 0.5 × 0.02 × 10 = 0.1.
-		currentAcceleration = (currentSpeed - lastSpeed) * Time.deltaTime * 10.0f;
+		// Speed change over deltaTime, times 10. For example, 10 to 10.5 over a 0.02 s frame gives
+		// 0.5 / 0.02 × 10 = 250.
+		currentAcceleration = (currentSpeed - lastSpeed) / Time.deltaTime * 10.0f;
 		
 		// The signed yaw rate is used, so the maximum only tracks turns in the positive direction.
 		currentTurnSpeed = rigidbody.angularVelocity.y;

@@ -94,9 +94,9 @@ public class SmallPartsTests : GameTest
 		bool show = false;
 		int entry = 0;
 		Vector2 scroll = Vector2.zero;
-		bool Click(float x, float y)
+		bool Click(float x, float y, EventType type = EventType.MouseDown)
 		{
-			Event.current = new Event { type = EventType.MouseDown, mousePosition = new Vector2(x, y) };
+			Event.current = new Event { type = type, mousePosition = new Vector2(x, y) };
 			return Popup.List(button, button, ref show, ref entry, new GUIContent(), new object[] { "a", "b", "c" }, new GUIStyle(), null,
 				button, new GUIStyle(), new Rect(10, 40, 100, 30), new Vector2(100, 30), ref scroll);
 		}
@@ -113,6 +113,18 @@ public class SmallPartsTests : GameTest
 		show = false;
 		Click(50, 20);
 		Assert.True(show);
+
+		// Released, the other controls have the mouse again; the rows in view show the items.
+		GUI.buttons.Clear();
+		Assert.False(Click(50, 20, EventType.MouseUp));
+		Assert.Equal(0, GUIUtility.hotControl);
+		Assert.Equal(new[] { "a", "b" }, GUI.buttons);
+
+		// A row pressed and released, here the second scrolled into view, is chosen and the list closes.
+		scroll = new Vector2(0, 30);
+		Click(50, 50);
+		Assert.True(Click(50, 50, EventType.MouseUp));
+		Assert.Equal((1, false), (entry, show));
 	}
 
 	[Fact]
@@ -161,7 +173,7 @@ public class SmallPartsTests : GameTest
 		body.velocity = new Vector3(0, 0, 15);
 		Engine.Frame();
 		Assert.Equal("Current speed: 15.00\nMax speed: 5.00\nCurrent turn speed: 0.00\nMax turn speed: 0.00\n" +
-			"Current acceleration: 2.00\nMax acceleration: 1.00", text.text);
+			"Current acceleration: 5000.00\nMax acceleration: 2500.00", text.text);
 
 		string shown = text.text;
 		LevelModel.Instance.playingMiniGame = true;
@@ -191,7 +203,7 @@ public class SmallPartsTests : GameTest
 			Assert.Equal(main.text, shadow.text);
 			Assert.Equal(new Color(0.3f, 0.3f, 0.3f, 1f), shadow.material.color);
 			Assert.Equal(1f, main.transform.localPosition.z, 4);
-			Near(new Vector3(0.002f, -0.002f, 0.995f), shadow.transform.localPosition, 1e-4f);
+			Near(new Vector3(0.002f, -0.002f, -0.005f), shadow.transform.localPosition, 1e-4f);
 		}
 		Assert.Equal("Speed", meter.myName.text);
 		Assert.Equal("88", meter.myValue.text);

@@ -19,6 +19,7 @@ namespace UnityEngine
 			PlayerPrefs.Reset();
 			PhysicsWorld.Reset();
 			GUIUtility.Reset();
+			GUI.buttons.Clear();
 			Event.current = new Event();
 			Screen.Reset();
 			TouchScreenKeyboard.Reset();

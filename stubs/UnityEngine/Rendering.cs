@@ -105,10 +105,39 @@ namespace UnityEngine
 	{
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static void Label(Rect position, GUIContent content, GUIStyle style) { }
-		public static bool Button(Rect position, string text) => false;
+		// The texts of the buttons laid out, for the host to read; the host clears it.
+		public static readonly List<string> buttons = new List<string>();
+		static Vector2 scrollOffset;
+
+		// Pressed by a mouse-down on it and released over it, as a control of its own.
+		public static bool Button(Rect position, string text)
+		{
+			buttons.Add(text);
+			int id = GUIUtility.GetControlID(0, FocusType.Passive);
+			bool over = position.Contains(Event.current.mousePosition - scrollOffset);
+			switch (Event.current.GetTypeForControl(id))
+			{
+				case EventType.MouseDown:
+					if (over) GUIUtility.hotControl = id;
+					break;
+				case EventType.MouseUp:
+					if (GUIUtility.hotControl != id) break;
+					GUIUtility.hotControl = 0;
+					return over;
+			}
+			return false;
+		}
+
 		public static void DrawTexture(Rect position, Texture image) { }
-		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical) => scrollPosition;
-		public static void EndScrollView() { }
+
+		// The view's contents are placed at its corner, moved by the scroll position.
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
+		{
+			scrollOffset = new Vector2(position.x, position.y) - scrollPosition;
+			return scrollPosition;
+		}
+
+		public static void EndScrollView() { scrollOffset = Vector2.zero; }
 	}
 
 	public enum FocusType { Passive }
