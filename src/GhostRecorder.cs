@@ -16,6 +16,7 @@ public class GhostRecorder : MonoBehaviour {
         // Real time is used, so pausing or changing Time.timeScale does not alter the recorded
         // timestamps.
         startedAtTime = Time.realtimeSinceStartup;
+        savedKeyframeAtTime = 0;
         isRecording = true;
 
         // Seven lists in order: position x, y, z, then rotation x, y, z, w. Each holds alternating

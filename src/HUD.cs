@@ -64,12 +64,10 @@ public class HUD : MonoBehaviour
                 bestLapTime.Text = StringUtils.ConvertToRaceTime(_bestTime);
             }
 
-            // This branch writes into bestLapTime, not totalTime, whenever totalTime is equal to
-            // the stored value.
-            if (LevelModel.Instance.totalTime == _currentTime)
+            if (LevelModel.Instance.totalTime != _currentTime)
             {
                 _currentTime = LevelModel.Instance.totalTime;
-                bestLapTime.Text = StringUtils.ConvertToRaceTime(_currentTime);
+                totalTime.Text = StringUtils.ConvertToRaceTime(_currentTime);
             }
         }
     }

@@ -63,13 +63,17 @@ internal class LinearFovInterpolation : ICameraAffector
             Done = true;
         }
 
-        _camera.fieldOfView = CurrentFov();
+        // The start fov set in Start is held until the hold time is over.
+        if (_timer >= _effectTime * 0.33f)
+        {
+            _camera.fieldOfView = CurrentFov();
+        }
     }
 
     /// <summary>
-    /// With a timer of 0 the sine term is sin(pi) = 0, so the camera starts at the normal fov.
-    /// Halfway (normTimer 0.5) it is sin(pi/4), about 0.71 of the offset. At the end it is sin(0),
-    /// back to normal.
+    /// Used once the hold is over: at normTimer 0.67 the sine term is sin(0.45 pi), about 0.99 of
+    /// the offset, so it goes on from the start fov. Halfway (normTimer 0.5) it is sin(pi/4), about
+    /// 0.71 of the offset. At the end it is sin(0), back to normal.
     /// </summary>
     private float CurrentFov()
     {

@@ -143,9 +143,9 @@ public class WaypointHandler : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// This adds distanceToNext for waypoints 0 through nextWaypointIndex, then subtracts the
-	/// remaining distance to the next waypoint. For example, with gaps of 10, 10 and 10, a total of
-	/// 20, index 1 and 4 m to go, the result is (20 - 4) / 20 = 0.8.
+	/// This adds distanceToNext for the waypoints before nextWaypointIndex, then subtracts the
+	/// remaining distance to the next waypoint. For example, with waypoints 0, 1 and 2 10 m apart,
+	/// a total of 20, index 2 and 4 m to go, the result is (20 - 4) / 20 = 0.8.
 	/// </summary>
 	public float getTravelledPercent()
 	{
@@ -154,7 +154,7 @@ public class WaypointHandler : MonoBehaviour {
 		
 		Vector3 d = target.transform.InverseTransformPoint(new Vector3(nextWaypoint.position.x,target.transform.position.y,nextWaypoint.position.z));
 		
-		while(nextWaypointIndex >= index)
+		while(nextWaypointIndex > index)
 		{
 			Transform w = waypointList[index] as Transform;
 			currentDistance += w.GetComponent<Waypoint>().distanceToNext;

@@ -230,6 +230,16 @@ public class RaceTests : PlayTest, IDisposable
 		Assert.True(Until(() => { Place(Player.transform.eulerAngles.y - 0.04f); return Shown("POPUP_WrongWay"); }, 0.3f));
 		Glide(96, 97, 0.5f);
 		Assert.False(Shown("POPUP_WrongWay"));
+		// Forward on to the last waypoint, the progress of the lap only grows and stays within it.
+		WaypointHandler waypoints = Go("Waypoints").GetComponent<WaypointHandler>();
+		float progress = 0;
+		for (float d = 100; d <= 325; d += 3)
+		{
+			Place(d);
+			Engine.Frame();
+			Assert.InRange(waypoints.getTravelledPercent(), progress, 1);
+			progress = waypoints.getTravelledPercent();
+		}
 	}
 
 	[Fact]
@@ -264,6 +274,11 @@ public class RaceTests : PlayTest, IDisposable
 		Assert.True(Until(() => Application.loadedLevelName == "Game_t2", 1));
 		Engine.Frame();
 		Assert.Equal(("00:00:00", "00:00:00", "0 EUR", "1/3"), (Text(Go("RaceHUD", "TotalTime")), Text(Go("RaceHUD", "BestLap")), Text(Go("RaceHUD", "CostOfCrash")), Text(Go("RaceHUD", "Laps"))));
+		// With the race on and the total time still at its start value, the best lap shows the best lap.
+		Model.raceStarted = true;
+		Model.bestLapTime = 18.54f;
+		Engine.Frame();
+		Assert.Equal(StringUtils.ConvertToRaceTime(18.54f), Text(Go("RaceHUD", "BestLap")));
 	}
 
 	[Fact]
@@ -276,6 +291,8 @@ public class RaceTests : PlayTest, IDisposable
 		float fov = 60;
 		Assert.True(Until(() => Speed > 24, 1));
 		Assert.Equal("Speedup", Go("SpeedBoost").GetComponent<AudioSource>().lastOneShot.name);
+		Do("wait 0.5");
+		Assert.Equal(90, Camera.main.fieldOfView);
 		Assert.True(Until(() => (fov = Math.Max(fov, Camera.main.fieldOfView)) > 85, 2));
 		Do("wait 3.5");
 		Assert.Equal(60, Camera.main.fieldOfView);
@@ -511,6 +528,12 @@ public class RaceTests : PlayTest, IDisposable
 		// A faster one is kept.
 		Race();
 		Laps(3, 4);
+		// A new recording on the same recorder takes its keyframes from its own start.
+		GhostRecorder recorder = Go("GhostManager").GetComponent<GhostRecorder>();
+		recorder.StartRecording();
+		Do("wait 0.5");
+		recorder.StopRecording();
+		Assert.NotEmpty((System.Collections.ArrayList)((System.Collections.ArrayList)MiniJSON.jsonDecode(recorder.SerializedData))[0]);
 		Do("wait 3.1");
 		Assert.True(PlayerPrefs.GetInt("BestGhostScore_2", 0) < best);
 		Assert.Equal("WHEEL_4", PlayerPrefs.GetString("BestGhostScore_2_TRUCK"));
