@@ -244,9 +244,8 @@ public class BalanceGameControl : MonoBehaviour
 			return;
 		}
 		
-		// isGameCompleted is set to false here, so the guard above does not stop repeated ends;
-		// interaction being disabled is what stops further Update work.
-		isGameCompleted = false;
+		// The guard above stops a second end in the same frame; ResetGame clears it for a replay.
+		isGameCompleted = true;
 		isInteractionEnabled = false;
 		
 		SendMessage("OnGameEnd");
@@ -283,8 +282,9 @@ public class BalanceGameControl : MonoBehaviour
 		
 		yield return new WaitForSeconds(delay);
 		
-		// Each played result adds another AudioSource component to this object.
-		audio_source = gameObject.AddComponent("AudioSource") as AudioSource;
+		// The AudioSource is added with the first played result and used for the later ones.
+		if (audio_source == null)
+			audio_source = gameObject.AddComponent("AudioSource") as AudioSource;
 		
 		if(gameSuccess)
 			sound = Resources.Load("Sound/Success_minigame") as AudioClip;

@@ -34,9 +34,9 @@ public class MiniGameCameraFollower : MonoBehaviour
 		
 		isActive = false;
 		
-		// This enables the constraint again, the same as on animate-in.
+		// The constraint enabled on animate-in stops with the mini-game.
 		if(minigameCamera.GetComponent<PositionConstraint>()!=null)
-			minigameCamera.GetComponent<PositionConstraint>().enabled = true;
+			minigameCamera.GetComponent<PositionConstraint>().enabled = false;
 	}
 
 	void Update()
