@@ -88,7 +88,7 @@ public class SmallPartsTests : GameTest
 	}
 
 	[Fact]
-	public void PopupList_OpensOnAMouseDownInsideOnly()
+	public void PopupList_OpensOnAMouseDownInsideShowsItsItemsAndPicksARow()
 	{
 		Rect button = new Rect(10, 10, 100, 30);
 		bool show = false;
