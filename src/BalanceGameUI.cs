@@ -92,7 +92,7 @@ public class BalanceGameUI : MonoBehaviour
 	
 	private void LoadGraphics()
 	{
-		string truckName = ((int)LevelModel.Instance.truckType == (int)LevelModel.TruckTypes.WHEEL_3) ? "3wheel" : "4wheel";
+		string truckName = (LevelModel.Instance.truckType == LevelModel.TruckTypes.WHEEL_3) ? "3wheel" : "4wheel";
 		// Appends to the field, so each call adds to the path built before; a second game start
 		// makes it longer again.
 		folderPath = folderPath + "Game " + gameIndex + "/" + truckName;
@@ -104,7 +104,7 @@ public class BalanceGameUI : MonoBehaviour
 			break;
 		case 2:
 			// Only game 2 has separate three-wheel and four-wheel art to switch between.
-			if ((int)LevelModel.Instance.truckType == (int)LevelModel.TruckTypes.WHEEL_3)
+			if (LevelModel.Instance.truckType == LevelModel.TruckTypes.WHEEL_3)
 			{
 				background_4wheel.active = false;
 				rotationDevice_4wheel.active = false;

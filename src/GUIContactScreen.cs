@@ -228,7 +228,7 @@ public class GUIContactScreen : MonoBehaviour {
         Google.analytics.logPageView(Application.platform + "/" + LevelModel.Instance.language + "/GUI/" + "Contact" + "/" + "call");
         // Turns the printed number into a dialable one: "+45 (0) 12 34" loses "(0)", "+" becomes
         // "00", spaces go, giving "00451234".
-        string num = CurrentInfo.Phone_number.ToString().Trim();
+        string num = CurrentInfo.Phone_number.Trim();
         // Greedy match: everything from the first "(" to the last ")" is removed.
         var reg = new Regex(@"(\(.+)\)");
         num = reg.Replace(num, string.Empty);

@@ -17,7 +17,7 @@ public class GhostFadeTrigger : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider collider)
 	{
-		GhostFader ghostFader = collider.GetComponent<GhostFader>() as GhostFader;
+		GhostFader ghostFader = collider.GetComponent<GhostFader>();
 		
 		if (ghostFader == null)
 			return;
@@ -27,7 +27,7 @@ public class GhostFadeTrigger : MonoBehaviour {
 	}
 	void OnTriggerExit(Collider collider)
 	{
-		GhostFader ghostFader = collider.GetComponent<GhostFader>() as GhostFader;
+		GhostFader ghostFader = collider.GetComponent<GhostFader>();
 		
 		if (ghostFader == null)
 			return;

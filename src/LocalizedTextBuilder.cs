@@ -26,7 +26,7 @@ public class LocalizedTextBuilder : MonoBehaviour
 		gt.material.color = Color.black;
 		// Offsets are measured from this object's GUITexture inset, so the parent must carry a
 		// guiTexture.
-		gt.pixelOffset = new Vector2((float)(guiTexture.pixelInset.x + offset.x), (float)(guiTexture.pixelInset.y + offset.y));
+		gt.pixelOffset = new Vector2(guiTexture.pixelInset.x + offset.x, guiTexture.pixelInset.y + offset.y);
 		gt.text = textKey;
 	}
 

@@ -147,11 +147,11 @@ public class MiniGameCargoEndEffects : MonoBehaviour
 		if (this.animationNode && this.animationNode.name.Contains("Teddy"))
 		{
 			// A pickup returns the cargo inside the crate, and a dropoff returns the node itself.
-			return (!this.isDropoff) ? this.animationNode.transform.Find("pall_group/crate_group/FunnyCargo:Cargo_CuteTeddy") : this.animationNode.transform.transform;
+			return (!this.isDropoff) ? this.animationNode.transform.Find("pall_group/crate_group/FunnyCargo:Cargo_CuteTeddy") : this.animationNode.transform;
 		}
 		if (this.animationNode && this.animationNode.name.Contains("Cake"))
 		{
-			return (!this.isDropoff) ? this.animationNode.transform.Find("pall_group/crate_group/FunnyCargo:Cargo_Box/cake_group") : this.animationNode.transform.transform;
+			return (!this.isDropoff) ? this.animationNode.transform.Find("pall_group/crate_group/FunnyCargo:Cargo_Box/cake_group") : this.animationNode.transform;
 		}
 		return null;
 	}

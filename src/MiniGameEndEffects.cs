@@ -37,7 +37,7 @@ public class MiniGameEndEffects : MonoBehaviour
 	private void Start()
 	{
 		this.audio_source = (AudioSource)base.gameObject.AddComponent("AudioSource");
-		this.sound = (Resources.Load("Sound/ForkDownwards") as AudioClip);
+		this.sound = Resources.Load("Sound/ForkDownwards") as AudioClip;
 	}
 
 	private void OnGameSuccess()

@@ -53,7 +53,7 @@ public class MiniGameWallsHandler : MonoBehaviour {
 	{
 		for(int i 	= 0; i < list.Length; ++i)
 		{
-			Transform element 	= ((Transform)list.GetValue(i));
+			Transform element 	= list[i];
 			LoopFix (element, isEnabled);
 		}
 	}
@@ -75,7 +75,7 @@ public class MiniGameWallsHandler : MonoBehaviour {
 		
 		foreach (Transform child in obj)
 		{
-			LoopFix (child.transform, isEnabled);
+			LoopFix (child, isEnabled);
 		}
 	}
 	

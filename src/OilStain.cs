@@ -27,7 +27,7 @@ class OilStain : MonoBehaviour {
 			) {
 			GameObject camera = Camera.main.gameObject;
 				// Throws unless the main camera has an OilStainCamera among its children.
-				OilStainCamera oilcam = camera.GetComponentInChildren<OilStainCamera>() as OilStainCamera;
+				OilStainCamera oilcam = camera.GetComponentInChildren<OilStainCamera>();
 				oilcam.SplashMe();
 		}
 	}

@@ -61,12 +61,12 @@ public class Popup
                 boxTexture);
 			}
 			
-			Rect scrollrect = new Rect((comboBoxListPos.x), comboBoxListPos.y, (listItemSize.x), listItemSize.y);
+			Rect scrollrect = new Rect(comboBoxListPos.x, comboBoxListPos.y, listItemSize.x, listItemSize.y);
 			// Content height is rows times row height. For example, 10 rows of 30 px give 300 px,
 			// scrolled through a viewport one row tall.
-			Rect realScroll = new Rect(0, 0, listItemSize.x, (list.Length*(listItemSize.y)));
+			Rect realScroll = new Rect(0, 0, listItemSize.x, list.Length*listItemSize.y);
 			
-			scrollPosition = GUI.BeginScrollView((scrollrect), scrollPosition, realScroll, false, false);
+			scrollPosition = GUI.BeginScrollView(scrollrect, scrollPosition, realScroll, false, false);
 			
 			
 			Rect localpos = new Rect(0, 0, listItemSize.x, listItemSize.y);

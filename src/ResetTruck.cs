@@ -6,7 +6,7 @@ public class ResetTruck : MonoBehaviour {
 	
 	void FlipTruck () {
 		Debug.Log("FLIP ME CORRECT?");
-		Transform myWaypoint = ((WaypointHandler)myWaypoints.GetComponent<WaypointHandler>()).getCurrentWaypoint();
+		Transform myWaypoint = myWaypoints.GetComponent<WaypointHandler>().getCurrentWaypoint();
 		// LookRotation uses world up, so any roll is dropped and the truck ends upright.
 		transform.rotation = Quaternion.LookRotation (myWaypoint.forward);
 		transform.position = myWaypoint.position;

@@ -32,7 +32,7 @@ class SpeedBoost : MonoBehaviour
 			
 			// The angle is between whole rotations, so pitch and roll count as well; 30 degrees is
 			// the allowed limit.
-			float diffAngle = Mathf.Abs(Quaternion.Angle(other.transform.rotation, this.gameObject.transform.rotation));
+			float diffAngle = Mathf.Abs(Quaternion.Angle(other.transform.rotation, transform.rotation));
 			if (diffAngle > 30)
 				return;
 			

@@ -19,7 +19,7 @@ public class SpeedReduction : MonoBehaviour
 			if(other.gameObject.tag == "Player")
 			{
 				_active = false;
-				Truck t = other.gameObject.GetComponent<Truck>() as Truck;
+				Truck t = other.gameObject.GetComponent<Truck>();
 				t.EnableTruckForceSpeedReduction();
 			}
 		}
@@ -30,7 +30,7 @@ public class SpeedReduction : MonoBehaviour
 		if (other.gameObject.tag == "Player" && !_active)
 		{
 			_active = true;
-			Truck t = other.gameObject.GetComponent<Truck>() as Truck;
+			Truck t = other.gameObject.GetComponent<Truck>();
 			t.DisableTruckForceSpeedReduction();
 		}
 	}

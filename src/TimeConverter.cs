@@ -14,6 +14,6 @@ public class TimeConverter
 	
 	public static float IntToTimeFloat(int input)
 	{
-		return (float)input / (float)1000;
+		return input / 1000.0f;
 	}
 }

@@ -10,7 +10,7 @@ public class TruckDriveToWaypoint : MonoBehaviour {
     // robot cannot start from above where it should be
     Transform [] ForceWaypointsToGround (Transform [] points) {
         for (int i = 0; i < points.Length; i++) {
-            Transform wp = points.GetValue(i) as Transform;
+            Transform wp = points[i];
             Vector3 newPos = new Vector3(wp.position.x, targetBody.transform.position.y, wp.position.z);
             wp.position = newPos;
        }

@@ -79,7 +79,7 @@ public class WaypointHandler : MonoBehaviour {
 			
 			if(!isWaypointDeactivated)
 			{
-				Vector3 d = target.transform.InverseTransformPoint(new Vector3(nextWaypoint.position.x,target.transform.position.y,nextWaypoint.position.z));
+				Vector3 d = target.InverseTransformPoint(new Vector3(nextWaypoint.position.x,target.position.y,nextWaypoint.position.z));
 				
 				// A waypoint counts as reached within registerDistance on the horizontal plane,
 				// because its y is set to the target's height.
@@ -152,7 +152,7 @@ public class WaypointHandler : MonoBehaviour {
 		int index = 0;
 		float currentDistance = 0;
 		
-		Vector3 d = target.transform.InverseTransformPoint(new Vector3(nextWaypoint.position.x,target.transform.position.y,nextWaypoint.position.z));
+		Vector3 d = target.InverseTransformPoint(new Vector3(nextWaypoint.position.x,target.position.y,nextWaypoint.position.z));
 		
 		while(nextWaypointIndex > index)
 		{
