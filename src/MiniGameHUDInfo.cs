@@ -76,16 +76,13 @@ public class MiniGameHUDInfo : MonoBehaviour
 		base.useGUILayout = false;
 		// Stays disabled until AnimateInCamera; Finished disables it again.
 		base.enabled = false;
-		string str = (LevelModel.Instance.truckType != LevelModel.TruckTypes.WHEEL_3) ? "4wheel" : "3wheel";
-		string str2 = this.folderPath;
+		string truckName = (LevelModel.Instance.truckType != LevelModel.TruckTypes.WHEEL_3) ? "4wheel" : "3wheel";
 		// Example: gameIndex 3 with a four-wheel truck gives "GUI/InGame/Game 3/4wheel".
-		this.folderPath = str2 + "Game " + this.gameIndex + "/" + str;
+		this.folderPath = this.folderPath + "Game " + this.gameIndex + "/" + truckName;
 		// GameObject.Find only returns active objects, so FEEDBACK/Header and FEEDBACK/Body must
 		// be active at Start.
-		GameObject gameObject = GameObject.Find("FEEDBACK/Header");
-		this.headerText = gameObject.GetComponent<SpriteText>();
-		gameObject = GameObject.Find("FEEDBACK/Body");
-		this.bodyText = gameObject.GetComponent<SpriteText>();
+		this.headerText = GameObject.Find("FEEDBACK/Header").GetComponent<SpriteText>();
+		this.bodyText = GameObject.Find("FEEDBACK/Body").GetComponent<SpriteText>();
 	}
 
 	private void Update()
@@ -131,16 +128,7 @@ public class MiniGameHUDInfo : MonoBehaviour
 			this.bodyText.Text = Localization.Instance.GetLocalizedPhrase("GAME" + this.gameIndex + "_ACTIVATE_BODY");
 		}
 		// This page view uses gameIndex, so game 6 is logged as 3 here.
-		Google.analytics.logPageView(string.Concat(new object[]
-		{
-			Application.platform,
-			"/",
-			LevelModel.Instance.language,
-			"/GameRace/",
-			LevelModel.Instance.trackType,
-			"/Minigame/",
-			this.gameIndex
-		}));
+		Google.analytics.logPageView(Application.platform + "/" + LevelModel.Instance.language + "/GameRace/" + LevelModel.Instance.trackType + "/Minigame/" + this.gameIndex);
 		base.StartCoroutine(this.ShowOverlay(this.ShowDelayStart, this.ShowTimeStart));
 	}
 
@@ -213,64 +201,37 @@ public class MiniGameHUDInfo : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Example event action: "&lt;trackType&gt; Minigame 6". The page view adds "/Success" to the
+	/// Example event value: "&lt;trackType&gt; Minigame 6". The page view adds "/Success" to the
 	/// shared path.
 	/// </summary>
 	private void OnGameSuccessAnalytics()
 	{
-		string str = string.Concat(new object[]
-		{
-			Application.platform,
-			"/",
-			LevelModel.Instance.language,
-			"/GameRace/",
-			LevelModel.Instance.trackType,
-			"/Minigame/",
-			this.analyticsIndex
-		});
-		string text = "Minigame";
-		string category = "Win";
-		string action = LevelModel.Instance.trackType.ToString() + " Minigame " + this.analyticsIndex;
-		Google.analytics.logPageView(str + "/Success");
-		Google.analytics.logEvent(str, text, category, action);
+		string category = Application.platform + "/" + LevelModel.Instance.language + "/GameRace/" + LevelModel.Instance.trackType + "/Minigame/" + this.analyticsIndex;
+		string action = "Minigame";
+		string label = "Win";
+		string value = LevelModel.Instance.trackType.ToString() + " Minigame " + this.analyticsIndex;
+		Google.analytics.logPageView(category + "/Success");
+		Google.analytics.logEvent(category, action, label, value);
 	}
 
 	private void OnGameFailAnalytics()
 	{
-		string str = string.Concat(new object[]
-		{
-			Application.platform,
-			"/",
-			LevelModel.Instance.language,
-			"/GameRace/",
-			LevelModel.Instance.trackType,
-			"/Minigame/",
-			this.analyticsIndex
-		});
-		string text = "Minigame";
-		string category = "FailNormal";
-		string action = LevelModel.Instance.trackType.ToString() + " Minigame " + this.analyticsIndex;
-		Google.analytics.logPageView(str + "/FailNormal");
-		Google.analytics.logEvent(str, text, category, action);
+		string category = Application.platform + "/" + LevelModel.Instance.language + "/GameRace/" + LevelModel.Instance.trackType + "/Minigame/" + this.analyticsIndex;
+		string action = "Minigame";
+		string label = "FailNormal";
+		string value = LevelModel.Instance.trackType.ToString() + " Minigame " + this.analyticsIndex;
+		Google.analytics.logPageView(category + "/FailNormal");
+		Google.analytics.logEvent(category, action, label, value);
 	}
 
 	private void OnGameMajorFailAnalytics()
 	{
-		string str = string.Concat(new object[]
-		{
-			Application.platform,
-			"/",
-			LevelModel.Instance.language,
-			"/GameRace/",
-			LevelModel.Instance.trackType,
-			"/Minigame/",
-			this.analyticsIndex
-		});
-		string text = "Minigame";
-		string category = "FailMajor";
-		string action = LevelModel.Instance.trackType.ToString() + " Minigame " + this.analyticsIndex;
-		Google.analytics.logPageView(str + "/FailMajor");
-		Google.analytics.logEvent(str, text, category, action);
+		string category = Application.platform + "/" + LevelModel.Instance.language + "/GameRace/" + LevelModel.Instance.trackType + "/Minigame/" + this.analyticsIndex;
+		string action = "Minigame";
+		string label = "FailMajor";
+		string value = LevelModel.Instance.trackType.ToString() + " Minigame " + this.analyticsIndex;
+		Google.analytics.logPageView(category + "/FailMajor");
+		Google.analytics.logEvent(category, action, label, value);
 	}
 
 	/// <summary>
