@@ -136,13 +136,12 @@ public class BalanceGameUI : MonoBehaviour
 	
 	private string convertTimeToString(float time)
 	{
-		// Despite the name, this is the whole seconds within a minute. For 4.37, the text is
-		// "04:37", the second part being hundredths.
-		float mintues = time % 60;
-		float subSeconds = (mintues - Mathf.Floor(mintues)) * 100;
+		// The whole seconds within a minute, then hundredths. For 4.37, the text is "04:37".
+		float seconds = time % 60;
+		float subSeconds = (seconds - Mathf.Floor(seconds)) * 100;
 		
 		string timeString = String.Empty;
-		timeString += Mathf.Floor(mintues) < 10 ? ("0" + Mathf.Floor(mintues).ToString()) : Mathf.Floor(mintues).ToString();
+		timeString += Mathf.Floor(seconds) < 10 ? ("0" + Mathf.Floor(seconds).ToString()) : Mathf.Floor(seconds).ToString();
 		timeString += ":";
 		timeString += Mathf.Floor(subSeconds) < 10 ? ("0" + Mathf.Floor(subSeconds).ToString()) : Mathf.Floor(subSeconds).ToString();
 		

@@ -100,14 +100,14 @@ public class GUIEnterName : MonoBehaviour
         
     }
 
-    public void OnSaveFailed(ErrorId error, IGetRequest<List<UserData>> errorMessage)
+    public void OnSaveFailed(ErrorId error, IGetRequest<List<UserData>> failedRequest)
     {
         HideProgress();
         submitButton.gameObject.SetActiveRecursively(true);
         // Handler detaches itself on click, so each failure adds exactly one subscription.
         EtceteraAndroidManager.alertButtonClickedEvent += OnAlertButtonClicked;
         EtceteraAndroid.showAlert(Localization.Instance.GetLocalizedPhrase("CONNECTION_FAILED_HEAD"), Localization.Instance.GetLocalizedPhrase("CONNECTION_FAILED_BODY"), Localization.Instance.GetLocalizedPhrase("CONNECTION_MESSAGE_OK"));
-        Debug.Log("Error: " + error + "  Message: " + errorMessage);
+        Debug.Log("Error: " + error + "  Message: " + failedRequest);
     }
     
     private void HideProgress()

@@ -124,7 +124,7 @@ public class GUIHighscoreScreen : MonoBehaviour {
     /// <summary>
     /// Leaves the rows hidden and shows a timeout message in the loading label.
     /// </summary>
-    private void DownloadTimedOut(ErrorId error, IGetRequest<List<UserData>> errorMessage)
+    private void DownloadTimedOut(ErrorId error, IGetRequest<List<UserData>> failedRequest)
     {
         SpriteText _spriteHighScoreLoader = loadingIcon.GetComponent<SpriteText>();
         if(_spriteHighScoreLoader != null)

@@ -48,7 +48,7 @@ public class MiniGameActivationPlate : MonoBehaviour
 		}
 
 		// Turns off the truck's fall handling while the balance game takes over.
-		TruckFall pivot = collider.GetComponent<TruckFall>();
-		pivot.IsEnabled = false;
+		TruckFall truckFall = collider.GetComponent<TruckFall>();
+		truckFall.IsEnabled = false;
 	}
 }

@@ -69,7 +69,7 @@ public class MiniGameCargoEndEffects : MonoBehaviour
 		{
 			return;
 		}
-		Transform transform = this.GetAnimationTransform();
+		Transform animationTransform = this.GetAnimationTransform();
 		// Dropoff: success shows the win effect after 1 s, a major fail explodes the cargo after
 		// 1.6 s, and a normal fail explodes it at once. Pickup: a major fail spawns nothing, and a
 		// normal fail explodes only if the cargo node is found.
@@ -94,7 +94,7 @@ public class MiniGameCargoEndEffects : MonoBehaviour
 		}
 		else if (!this._gameMajorFail)
 		{
-			if (transform != null)
+			if (animationTransform != null)
 			{
 				base.StartCoroutine(this.destroyCargo(0f));
 			}

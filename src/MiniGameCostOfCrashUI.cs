@@ -28,11 +28,10 @@ public class MiniGameCostOfCrashUI : MonoBehaviour
 	/// </summary>
 	private void SetVisibility(bool visible)
 	{
-		Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Renderer[] renderers = base.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < renderers.Length; i++)
 		{
-			Renderer renderer = componentsInChildren[i];
-			renderer.enabled = visible;
+			renderers[i].enabled = visible;
 		}
 	}
 

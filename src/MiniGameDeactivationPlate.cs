@@ -45,9 +45,9 @@ public class MiniGameDeactivationPlate : MonoBehaviour
 		this.isUsed = true;
 		this.gameBase.SetActiveRecursively(false);
 		LevelModel.Instance.CompletedSAS();
-		TruckFall component = other.GetComponent<TruckFall>();
+		TruckFall truckFall = other.GetComponent<TruckFall>();
 		// The entering collider must carry a TruckFall component.
-		component.IsEnabled = true;
+		truckFall.IsEnabled = true;
 		UnityEngine.Object.Destroy(this.gameBase.gameObject);
 	}
 }
