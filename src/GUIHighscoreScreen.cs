@@ -153,7 +153,7 @@ public class GUIHighscoreScreen : MonoBehaviour {
     public IEnumerator SwitchListener(LevelModel.TrackTypes track, string id)
     {
         Debug.Log("switch: " + track + ", id: " + id);
-        Color btnSelected = new Color(1.0f, 1.0f, 1.0f, 1.0f);
+        Color btnSelected = Color.white;
         Color btnInactive = new Color(1.0f, 1.0f, 1.0f, 0.5f);
         HideScore(true);
 

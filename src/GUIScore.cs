@@ -8,7 +8,7 @@ using Random = UnityEngine.Random;
 public class GUIScore : MonoBehaviour 
 {
     /// <summary>
-    /// Not used by the shown code.
+    /// Not used.
     /// </summary>
     private const int MaxPostTries = 3;
     public GameObject submitHighscoreButton;
@@ -53,17 +53,17 @@ public class GUIScore : MonoBehaviour
             ScoreMeter _scoreMeter = parametersList[i].GetComponent<ScoreMeter>();
             // Slots by index: 0 crash cost, 1 best lap, 2 total time; more slots fade in with no
             // value.
-            switch(i.ToString())
+            switch(i)
             {
-                case "0":
+                case 0:
                     _scoreMeter.ChangeValue(StringUtils.ConvertToDamageCost(LevelModel.Instance.costOfCrash));
                     break;
 
-                case "1":
+                case 1:
                     _scoreMeter.ChangeValue(StringUtils.ConvertToRaceTime(LevelModel.Instance.bestLapTime));
                     break;
 
-                case "2":
+                case 2:
                    
                     _scoreMeter.ChangeValue(StringUtils.ConvertToRaceTime(LevelModel.Instance.totalTime));
                     break;

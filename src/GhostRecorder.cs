@@ -41,9 +41,7 @@ public class GhostRecorder : MonoBehaviour {
 
 
     float TimeSinceRecordingStarted() {
-        float now = Time.realtimeSinceStartup;
-		now -= startedAtTime;
-        return now;
+        return Time.realtimeSinceStartup - startedAtTime;
     }
 
 

@@ -11,7 +11,7 @@ public class LocalizedTextBuilder : MonoBehaviour
 	// Use this for initialization
 	void Awake()
 	{
-		// Registers for language changes; no unsubscribe is shown, so the handler remains attached
+		// Registers for language changes; nothing unsubscribes, so the handler remains attached
 		// after this object is destroyed.
 		Localization.Instance.OnLocalized += OnLocalized;
 	}

@@ -164,19 +164,14 @@ public class MiniGameCargoEndEffects : MonoBehaviour
 	{
 		yield return new WaitForSeconds(delay);
 		Transform extraCargo = this.GetAnimationTransform();
-		Transform explosionTrans = this.explisionPosition;
-		UnityEngine.Object.Instantiate(this.explosionPrefab, explosionTrans.position, explosionTrans.rotation);
+		UnityEngine.Object.Instantiate(this.explosionPrefab, this.explisionPosition.position, this.explisionPosition.rotation);
 		extraCargo.gameObject.SetActiveRecursively(false);
-		yield break;
 	}
 
 	private IEnumerator winCargo(float delay)
 	{
 		yield return new WaitForSeconds(delay);
-		Vector3 position = this.truck.position;
-		Quaternion rotation = this.truck.rotation;
-		UnityEngine.Object.Instantiate(this.winPrefab, position, rotation);
-		yield break;
+		UnityEngine.Object.Instantiate(this.winPrefab, this.truck.position, this.truck.rotation);
 	}
 
 	private void LeaveGame()

@@ -40,8 +40,7 @@ public class MiniGameCostOfCrashUI : MonoBehaviour
 		this.SetVisibility(true);
 		// The cost is matched by its string form. Only 10000, 15000, 20000 and 100000 get text,
 		// and any other value shows the panel with both texts empty.
-		string key = cost.ToString();
-		switch (key)
+		switch (cost.ToString())
 		{
 		case "10000":
 			this.costText.Text = "10 000 EUR";

@@ -106,7 +106,6 @@ public class MiniGameEndEffects : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.7f);
 		this.audio_source.PlayOneShot(this.sound, SoundLevels.ForkDown);
-		yield break;
 	}
 
 	private void OnOutroAnimationDone()

@@ -172,6 +172,5 @@ public class MiniGameHUDAnimations : MonoBehaviour
 				}
 			}
 		}
-		yield break;
 	}
 }

@@ -256,7 +256,6 @@ public class MiniGameHUDInfo : MonoBehaviour
 		this.bodyText.BroadcastMessage("SetRendererState", true, SendMessageOptions.DontRequireReceiver);
 		yield return new WaitForSeconds(showTime);
 		this.HideOverlay();
-		yield break;
 	}
 
 	private void HideOverlay()

@@ -46,8 +46,7 @@ public class MiniGameTriggerStartGame : MonoBehaviour {
 		if (other.gameObject.tag != "Player")
 			return;
 		
-		Truck t = other.GetComponent<Truck>();
-		OnTruckEntered(t);
+		OnTruckEntered(other.GetComponent<Truck>());
 	}
 	
 	private void OnTruckEntered(Truck truck)

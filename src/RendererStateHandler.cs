@@ -3,7 +3,7 @@ using UnityEngine;
 public class RendererStateHandler : MonoBehaviour
 {
     /// <summary>
-    /// Not called in this file; SendMessage can reach it despite being private.
+    /// Reached by MiniGameHUDInfo's SetRendererState broadcast; SendMessage calls private methods too.
     /// </summary>
     void SetRendererState(bool state)
     {

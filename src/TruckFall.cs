@@ -165,7 +165,7 @@ public class TruckFall : MonoBehaviour
 		#region MINIGAME START
 		// A non-zero saved velocity marks a minigame in progress. MinigameCallback zeroes it to
 		// end this block.
-		if(savedVelocity != new Vector3(0.0f, 0.0f, 0.0f))
+		if(savedVelocity != Vector3.zero)
 		{
 			// The first frame starts the intro. The next frame sets hasActivatedGame, and results
 			// are ignored before that.

@@ -40,10 +40,9 @@ public class WaypointHandler : MonoBehaviour {
 			// one-character name makes Substring throw.
 			if(child.name.Substring(0,2) == "wp")
 			{
-				Transform waypoint = child;
-				waypoint.gameObject.AddComponent<Waypoint>();
-				waypoint.GetComponent<GizmoWaypoint>().registerDistance = registerDistance;
-				waypointList.Add(waypoint);
+				child.gameObject.AddComponent<Waypoint>();
+				child.GetComponent<GizmoWaypoint>().registerDistance = registerDistance;
+				waypointList.Add(child);
 			}
 		}
 		
