@@ -27,8 +27,6 @@ public class TruckInit : MonoBehaviour {
 		Destroy(deleteTruck);
 		deleteTruck = null;
 		
-		GameObject truckToEnable = LevelModel.Instance.truckType == LevelModel.TruckTypes.WHEEL_4 ? truck4 : truck3;
-		
 		foreach(GameObject go in hideList)
 			go.SetActiveRecursively(false);
 	}

@@ -23,19 +23,19 @@ public class TruckSetup : MonoBehaviour {
 	void Start () 
 	{
 		// Any truck type other than WHEEL_4 uses the truck3 settings.
-		TruckSetupC _T = LevelModel.Instance.truckType == LevelModel.TruckTypes.WHEEL_4 ? truck4 : truck3;
+		TruckSetupC _Setup = LevelModel.Instance.truckType == LevelModel.TruckTypes.WHEEL_4 ? truck4 : truck3;
 		
 		Truck _Truck = this.GetComponent<Truck>();
 		
-		_Truck.topSpeed = _T.maxSpeed;
-		_Truck.topSpeedReduced = _T.maxSpeedReduced;
-		_Truck.BreakMultiplyer = _T.breakMultiplyer;
-		_Truck.AccelerationMultiplyer = _T.accelerationMultiplyer;
-		_Truck.AccelerationMultiplyerReverse = _T.accelerationMultiplyerReverse;
+		_Truck.topSpeed = _Setup.maxSpeed;
+		_Truck.topSpeedReduced = _Setup.maxSpeedReduced;
+		_Truck.BreakMultiplyer = _Setup.breakMultiplyer;
+		_Truck.AccelerationMultiplyer = _Setup.accelerationMultiplyer;
+		_Truck.AccelerationMultiplyerReverse = _Setup.accelerationMultiplyerReverse;
 		
 		// The names cross over here: the low-speed limit feeds maximumTurn and the high-speed
 		// limit feeds minimumTurn.
-		_Truck.maximumTurn = _T.maxTurnLowspeed;
-		_Truck.minimumTurn = _T.maxTurnHighspeed;
+		_Truck.maximumTurn = _Setup.maxTurnLowspeed;
+		_Truck.minimumTurn = _Setup.maxTurnHighspeed;
 	}
 }
